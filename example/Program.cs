@@ -55,7 +55,13 @@ public static class Program
 				Host.SetAxis(word[1], 0);
 				break;
 			case "click":
-				GameObject.Find(word[1]).GetComponent<Button>().onClick.Invoke();
+				GameObject button = GameObject.Find(word[1]);
+				if (button == null)
+				{
+					Console.WriteLine("no active button " + word[1]);
+					break;
+				}
+				button.GetComponent<Button>().onClick.Invoke();
 				break;
 			case "screen":
 				Screen(jumper);

@@ -106,10 +106,10 @@ public static class Scene
 		characterObject.AddComponent<CharacterController>().center = new Vector3(0, 1, 0);
 		characterObject.AddComponent<AudioSource>();
 		Animator animator = characterObject.AddComponent<Animator>();
-		animator.AddState(0, "IdleRun", null, null, 1);
-		animator.AddState(0, "Jump", "jump", "land", 0.8f, new AnimationBehaviourJump());
-		animator.AddState(0, "Falling", "falling", "land", 100);
-		animator.AddState(1, "WatchAtCube", "watchAtCube", "watchForward", 100, new AnimationBehaviourWatchAtUser());
+		animator.AddState(0, "IdleRun", null, null);
+		animator.AddState(0, "Jump", "jump", "land", new AnimationBehaviourJump());
+		animator.AddState(0, "Falling", "falling", "land");
+		animator.AddState(1, "WatchAtCube", "watchAtCube", "watchForward", new AnimationBehaviourWatchAtUser());
 		Character character = characterObject.AddComponent<Character>();
 		character.animator = animator;
 		character.gravity = 20;

@@ -23,7 +23,6 @@ namespace UnityEngine
 		{
 			public string name, trigger, exitTrigger;
 			public int layer;
-			public float length;
 			public AnimatorStateInfo info;
 			public StateMachineBehaviour[] behaviours;
 		}
@@ -40,9 +39,9 @@ namespace UnityEngine
 		/// trigger (the layer's first state without one is its default) and left by exitTrigger or
 		/// when its normalized time passes 1.
 		/// </summary>
-		public void AddState(int layer, string name, string trigger, string exitTrigger, float length, params StateMachineBehaviour[] behaviours)
+		public void AddState(int layer, string name, string trigger, string exitTrigger, params StateMachineBehaviour[] behaviours)
 		{
-			this.states.Add(new State { layer = layer, name = name, trigger = trigger, exitTrigger = exitTrigger, length = length, behaviours = behaviours });
+			this.states.Add(new State { layer = layer, name = name, trigger = trigger, exitTrigger = exitTrigger, behaviours = behaviours });
 		}
 
 		State Default(int layer)
@@ -121,7 +120,7 @@ namespace UnityEngine
 				{
 					continue;
 				}
-				state.info.normalizedTime += Time.deltaTime * this.speed / state.length;
+				state.info.normalizedTime += Time.deltaTime * this.speed;
 				if (state.info.normalizedTime > 1 && state.trigger != null)
 				{
 					this.Enter(layer, this.Default(layer), 0);
