@@ -32,7 +32,7 @@ namespace UnityEngine
 		internal float lookAtWeight;
 		Dictionary<string, float> floats = new Dictionary<string, float>();
 		List<State> states = new List<State>();
-		internal Dictionary<int, State> current = new Dictionary<int, State>();
+		Dictionary<int, State> current = new Dictionary<int, State>();
 
 		/// <summary>
 		/// The host's part, in place of the controller asset: a state on a layer, entered by its

@@ -220,11 +220,6 @@ namespace UnityEngine
 	{
 		internal bool awoken;
 		internal bool started;
-
-		public void StartCoroutine(IEnumerator routine)
-		{
-			Host.StartCoroutine(this, routine);
-		}
 	}
 
 	public class ScriptableObject : Object
