@@ -21,6 +21,7 @@ public class GameLogic : MonoBehaviour
 	[HideInInspector]
 	public int distanceRun;
 
+	private EndDoor endDoor;
 	private bool running = false;
 	private bool ended = false;
 
@@ -58,9 +59,8 @@ public class GameLogic : MonoBehaviour
 				{
 					this.character.Jump();
 				}
-				EndDoor door = (FindObjectsOfType(typeof(EndDoor)) as EndDoor[])[0];
 				float spawnZ = this.activeWorld.spawnPosition.position.z;
-				float way = (this.character.transform.position.z - spawnZ) / (door.transform.position.z - spawnZ);
+				float way = (this.character.transform.position.z - spawnZ) / (this.endDoor.transform.position.z - spawnZ);
 				this.distanceRun = Math.Max(0, Math.Min(100, (int)(way * 100)));
 			}
 			else if (this.character.timeSinceEndGame > 1)
@@ -93,6 +93,7 @@ public class GameLogic : MonoBehaviour
 		{
 			world.gameObject.SetActive(world == this.activeWorld);
 		}
+		this.endDoor = (FindObjectsOfType(typeof(EndDoor)) as EndDoor[])[0];
 		this.running = false;
 		this.ended = false;
 		this.pointsCollected = 0;

@@ -66,12 +66,13 @@ namespace UnityEngine
 		public void Move(Vector3 motion)
 		{
 			List<Collider> hits = new List<Collider>();
+			List<Collider> solids = Physics.Solids(this.transform, ~0);
 			this.isGrounded = false;
 			foreach (int axis in new int[] { 1, 0, 2 })
 			{
 				float delta = motion[axis];
 				Collider blocker = null;
-				foreach (Collider c in Physics.Solids(this.transform, ~0))
+				foreach (Collider c in solids)
 				{
 					if (!Physics.Overlap(this, c, axis))
 					{
