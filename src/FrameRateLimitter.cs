@@ -1,8 +1,9 @@
 using UnityEngine;
 using System;
+using System.Threading;
 
 /// <summary>
-/// Caps the frame rate by spinning inside Update until the target frame time has passed.
+/// Caps the frame rate by sleeping inside Update until the target frame time has passed.
 /// </summary>
 public class FrameRateLimitter : MonoBehaviour
 {
@@ -10,16 +11,19 @@ public class FrameRateLimitter : MonoBehaviour
 
     void Awake()
     {
-        // Turns off the engine cap and vsync so this spin loop alone sets the pace.
+        // Turns off the engine cap and vsync so this wait alone sets the pace.
         Application.targetFrameRate = -1;
         QualitySettings.vSyncCount = 0;
     }
 
     public float realtime;
 
+    // When the previous frame's wait ended.
+    long lastFrameTicks;
+
     void Update()
     {
-        long desiredtime = DateTime.Now.Ticks;
+        long desiredtime = lastFrameTicks > 0 ? lastFrameTicks : DateTime.UtcNow.Ticks;
         long now = desiredtime;
 
         // At 60 this is about 0.0167 s. At 0 it gives infinity instead of throwing, and the check
@@ -29,16 +33,19 @@ public class FrameRateLimitter : MonoBehaviour
         if (desiredFPS <= 0)
             return;
 
-        // Timing starts at this Update, so work done elsewhere in the frame adds to the wait.
+        // Timing starts where the previous frame's wait ended, so work done elsewhere in the frame
+        // counts toward the frame time.
         while (true)
         {
-            now = DateTime.Now.Ticks;
+            now = DateTime.UtcNow.Ticks;
 
             float deltatime = (float)(TimeSpan.FromTicks(now - desiredtime).TotalSeconds);
             if (deltatime >= timebetween)
             {
                 break;
             }
+            Thread.Sleep(TimeSpan.FromSeconds(timebetween - deltatime));
         }
+        lastFrameTicks = now;
     }
 }

@@ -1,4 +1,5 @@
 using System.Diagnostics;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -10,9 +11,21 @@ public class CameraAndJumperTests : SceneTest
 		Assert.Equal(-1, Application.targetFrameRate);
 		Assert.Equal(0, QualitySettings.vSyncCount);
 		Camera.main.GetComponent<FrameRateLimitter>().desiredFPS = 50;
+		new GameObject("Work").AddComponent<TenMillisecondsOfWork>();
 		Stopwatch clock = Stopwatch.StartNew();
+		System.TimeSpan processor = Process.GetCurrentProcess().TotalProcessorTime;
 		Frames(10);
-		Assert.True(clock.Elapsed.TotalSeconds / 10 >= 1.0 / 50);
+		// The other work of a frame counts toward its 20 ms, and the wait does not spin.
+		Assert.InRange(clock.Elapsed.TotalSeconds / 10, 1.0 / 50, 1.0 / 50 + 0.007);
+		Assert.True(Process.GetCurrentProcess().TotalProcessorTime - processor < clock.Elapsed / 2);
+	}
+
+	class TenMillisecondsOfWork : MonoBehaviour
+	{
+		void Update()
+		{
+			Thread.Sleep(10);
+		}
 	}
 
 	[Fact]
