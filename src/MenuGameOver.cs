@@ -27,8 +27,6 @@ public class MenuGameOver : Menu {
 	{
 		base.OnMenuOpen();
 
-		Vector3 localPosition = labelCubes.rectTransform.TransformPoint(((RectTransform)labelCubes.rectTransform).position);
-
 		// This adds to the running total each time the menu opens, so the run's cubes count again
 		// on every open.
 		GameEngineSingleton<GameEngineStorage>.Instance.plist.addInt("CubesTotal",gameLogic.pointsCollected);

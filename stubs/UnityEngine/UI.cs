@@ -7,11 +7,6 @@ namespace UnityEngine.UI
 	public class Graphic : MonoBehaviour
 	{
 		public Color color = Color.white;
-
-		public RectTransform rectTransform
-		{
-			get { return (RectTransform)this.transform; }
-		}
 	}
 
 	public class Text : Graphic
