@@ -23,12 +23,12 @@ public class FrameRateLimitter : MonoBehaviour
 
     void Update()
     {
-        long desiredtime = lastFrameTicks > 0 ? lastFrameTicks : DateTime.UtcNow.Ticks;
-        long now = desiredtime;
+        long frameStartTicks = lastFrameTicks > 0 ? lastFrameTicks : DateTime.UtcNow.Ticks;
+        long now = frameStartTicks;
 
         // At 60 this is about 0.0167 s. At 0 it gives infinity instead of throwing, and the check
         // below returns first.
-        float timebetween = 1f / (float)desiredFPS;
+        float timebetween = 1f / desiredFPS;
 
         if (desiredFPS <= 0)
             return;
@@ -39,7 +39,7 @@ public class FrameRateLimitter : MonoBehaviour
         {
             now = DateTime.UtcNow.Ticks;
 
-            float deltatime = (float)(TimeSpan.FromTicks(now - desiredtime).TotalSeconds);
+            float deltatime = (float)(TimeSpan.FromTicks(now - frameStartTicks).TotalSeconds);
             if (deltatime >= timebetween)
             {
                 break;
